@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; it has no effect on the scene it is attached to.
+/// </summary>
+public class MenuScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	void Awake(){
+		
+		}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
