@@ -143,6 +143,14 @@ public class MainScreenScript : ObjWithButtons {
 		GUILayout.EndVertical();
 	}
 	
+	void OnGUI() {
+		if ( isShownQuitDlg ) {
+			GUI.skin = thisGuiSkin;
+			// Stays on screen while isShownQuitDlg is true; No clears it.
+			GUI.Window(1, endDialogRect, doConfirmEnd, string.Empty, GUI.skin.GetStyle("BrownWindow"));
+		}
+	}
+	
 	public override void ButtonPressed(string name) {
 		if ( name == "InfoButton" ) {
 			Application.LoadLevel("InfoScreen");

@@ -77,6 +77,8 @@ public class Manager : MonoBehaviour
 		// The manager survives scene loads, so scores and settings stay in memory across scenes.
 		DontDestroyOnLoad(this.gameObject);
 		
+		filename = Application.persistentDataPath + "/HighestScore.txt";
+		
 		basketBallGame =  new Manager.GameRecord[maxLevel];
 		
 		basketBallPassScore = new Manager.GameRecord[maxLevel];
@@ -239,6 +241,8 @@ public class Manager : MonoBehaviour
 		
 	void Start()
 	{	
+		openFeint = new OpenFeintFacade();
+		openFeint.init(name, key, secret, id);
 	}
 	
 	//OpenFeint
