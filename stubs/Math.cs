@@ -116,7 +116,8 @@ namespace UnityEngine
 		}
 
 		static float Degrees(double radians) {
-			double d = Math.Round(radians * 180 / Math.PI, 4) % 360;
+			// Adding 0 turns a -0 (from an unturned axis) into 0, as the engine reads it.
+			double d = Math.Round(radians * 180 / Math.PI, 4) % 360 + 0;
 			return (float)(d < 0 ? d + 360 : d);
 		}
 
