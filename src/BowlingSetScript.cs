@@ -19,6 +19,7 @@ public class BowlingSetScript : MonoBehaviour
 	float startTime;
 	
 	Vector3[] Locs;
+	bool[] knocked = new bool[10];
 
 	void Awake() {
 		// The children give the spots; BowlingScript.Start then calls CreateNewFrame.
@@ -66,15 +67,16 @@ public class BowlingSetScript : MonoBehaviour
 		}
 		
 		Count = 10;
+		knocked = new bool[10];
 	}
 	
 	/// <summary>
-	/// Stops or restarts the physics of the pins still in the set.
+	/// Stops or restarts the physics of the pins still standing.
 	/// </summary>
 	public void stopStartPhysics(bool stop) {
 		for ( int i=0; i < 10; i ++ ) {
 			Transform pin = transform.Find("pin_" + (i + 1));
-			if ( pin ) {
+			if ( pin && !knocked[i] ) {
 				pin.rigidbody.isKinematic = stop;
 			}
 		}
@@ -87,7 +89,7 @@ public class BowlingSetScript : MonoBehaviour
 	public void StablisePins() {
 		for ( int i=0; i < 10; i ++ ) {
 			Transform pin = transform.Find("pin_" + (i + 1));
-			if ( pin ) {
+			if ( pin && !knocked[i] ) {
 				pin.rigidbody.velocity = Vector3.zero;
 				pin.rigidbody.angularVelocity = Vector3.zero;
 				pin.GetComponent<BowlingPinScript>().ResetVars();
@@ -96,6 +98,7 @@ public class BowlingSetScript : MonoBehaviour
 	}
 	
 	public void Reduce(int pin) {
+		knocked[pin - 1] = true;
 		Count--;
 	}
 	

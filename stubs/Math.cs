@@ -110,7 +110,8 @@ namespace UnityEngine
 				double m12 = 2 * (y * z - w * x);
 				double m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
 				double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
-				double ax = Math.Asin(Math.Max(-1, Math.Min(1, -m12)));
+				// The arcsine of -m12, taken through its cosine so that it stays exact near 90.
+				double ax = Math.Atan2(-m12, Math.Sqrt(m02 * m02 + m22 * m22));
 				return new Vector3(Degrees(ax), Degrees(Math.Atan2(m02, m22)), Degrees(Math.Atan2(m10, m11)));
 			}
 		}
