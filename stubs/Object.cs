@@ -77,9 +77,6 @@ namespace UnityEngine
 
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string name) : this(name, true) {
 		}
 
@@ -255,10 +252,6 @@ namespace UnityEngine
 				if (value != null)
 					value.children.Add(this);
 			}
-		}
-
-		public int childCount {
-			get { return children.Count; }
 		}
 
 		// Children by name, or a path of names such as "a/b".
