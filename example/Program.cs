@@ -33,6 +33,8 @@ public static class Scenes
 		ball.transform.position = new Vector3(0, 3, 0);
 		ball.AddComponent<Rigidbody>().isKinematic = true;
 		menu.basketBallPlayer = ball.AddComponent<BasketBall2DMenuPlayerScript>();
+		menu.dimmer = new GameObject("Dimmer").transform;
+		menu.dimmer.gameObject.active = false;
 
 		string[] entries = { BasketBallEntry(), "BowlingGame", "Quit" };
 		for (int i = 0; i < entries.Length; i++) {

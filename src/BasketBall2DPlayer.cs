@@ -858,16 +858,15 @@ public class BasketBall2DPlayer : MonoBehaviour {
 		}
 		
 		ballLeft--;
-		// The game ends when the counter reaches zero. No new ball is created and no time segment
-		// is added.
+		// Adds the segment that just finished to the total, the last ball's too.
+		timeSoFar += Time.time - startTime;
+		// The game ends when the counter reaches zero. No new ball is created.
 		if(ballLeft == 0){
 			isEndGame = true;
 			return;
 		}
 		
 		pauseTimeStart = Time.time;
-		// Adds the segment that just finished to the total before pausing.
-		timeSoFar += Time.time - startTime;
 		
 		isPause = true;
 		

@@ -136,8 +136,11 @@ public class MainScreenScript : ObjWithButtons {
 				
 		GUILayout.Space(30);
 		if (GUILayout.Button("No", GUI.skin.FindStyle("GlossyButtonBrown"), GUILayout.Width(100))) {
-			// No only clears the flag; Yes ends the app.
+			// No closes the window and switches the dimmer off; Yes ends the app.
 			isShownQuitDlg = false;
+			if ( dimmer ) {
+				dimmer.gameObject.active = false;
+			}
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.EndVertical();

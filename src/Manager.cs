@@ -632,6 +632,8 @@ public class Manager : MonoBehaviour
 				//save the data
 				basketBallHighestScore[tempLevel].score = tempScore;
 				basketBallHighestScore[tempLevel].timeFinish = tempTime;
+				// Points are not written, so they are worked out again by the rule isPassed uses.
+				basketBallHighestScore[tempLevel].points = (int)(tempScore * pts_gain_per_ball - pts_reduce_per_second*tempTime);
 				
 				Debug.Log("BasketBall:" + (tempLevel+1) + ":" + tempScore + ":" + tempTime);
 			}

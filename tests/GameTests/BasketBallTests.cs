@@ -182,6 +182,8 @@ public class BasketBallTests
 			Host.Tap("bound_up_cube");
 		Assert.Equal("+9", Host.Text("BouncinessText"));
 		Assert.True(ball.rigidbody.isKinematic);
+		// The time in the air, from each drop's frame to the frame the ball is frozen again.
+		float flown = -Time.time;
 		Scenes.Tap(Middle);
 		Assert.False(ball.rigidbody.isKinematic);
 		Assert.False(p.tapToStartText.gameObject.active);
@@ -200,6 +202,7 @@ public class BasketBallTests
 		Assert.True(p.bonusPlane.gameObject.active);
 
 		Fall(ball.rigidbody);
+		flown += Time.time;
 		Assert.Equal("1", Host.Text("BallText"));
 		Host.Run(0.6f);
 		// Options hold the game: a tap in the middle drops nothing.
@@ -212,17 +215,19 @@ public class BasketBallTests
 		Host.Tap("BackToGame", p.optionCamera);
 		Host.Run(0.5f);
 		Assert.True(p.mainCamera.gameObject.active);
+		flown -= Time.time;
 		Scenes.Tap(Middle);
 		Assert.False(ball.rigidbody.isKinematic);
 
-		// The last ball down: the score is stored and the result screen loads.
+		// The last ball down: the score is stored, its flight counted, and the result screen loads.
 		Fall(ball.rigidbody);
+		flown += Time.time;
 		int score, bonus, points;
 		float time;
 		manager.GetPoints(1, out score, out time, out points, out bonus);
 		Assert.Equal(3, score);
 		Assert.Equal(1, bonus);
-		Assert.True(time > 0);
+		Assert.InRange(time, flown - 0.05f, flown);
 		Assert.Equal("BasketBallEndGame", Application.loadedLevelName);
 
 		Application.LoadLevel("BasketBall");

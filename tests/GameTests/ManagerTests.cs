@@ -44,8 +44,9 @@ public class ManagerTests
 		Assert.Equal((120, 3), (pts, bonus));
 		m.SaveBowlingScore(150, 4);
 
-		// The file keeps the bests that ResetData and a relaunch lose.
-		m.SetLevelScore(1, 7, 200, 0);
+		// The file keeps the bests that ResetData and a relaunch lose, and a best read back keeps
+		// its points: a worse run does not replace it.
+		m.SetLevelScore(1, 8, 0, 0);
 		m.WriteHighestScore();
 		m.ResetData();
 		Assert.Equal(1, m.GetHighestLevel());
@@ -54,8 +55,9 @@ public class ManagerTests
 		m = Relaunch(m);
 		m.ReadHighestScore();
 		Assert.Equal(2, m.GetHighestLevel());
+		m.SetLevelScore(1, 7, 80, 0);
 		m.GetHighestScore(1, out balls, out time, out pts);
-		Assert.Equal((7, 200f), (balls, time));
+		Assert.Equal((8, 0f, 800), (balls, time, pts));
 		m.GetBowlingHigestScore(out pts, out bonus);
 		Assert.Equal((150, 4), (pts, bonus));
 

@@ -75,13 +75,16 @@ public class MenuTests
 		Assert.Equal("MainScreen", Pick("FullVersion"));
 		Assert.StartsWith("market://details?id=", Engine.OpenedUrl);
 
-		// Quit asks first: No takes the window away, Yes quits.
+		// Quit asks first and dims the menu: No takes the window and the dimmer away, Yes quits.
 		Pick("Quit");
 		Assert.Contains("Are you sure to Quit?", Engine.Texts);
+		Transform dimmer = GameObject.Find("MainScreen").GetComponent<MainScreenScript>().dimmer;
+		Assert.True(dimmer.gameObject.active);
 		Engine.Click("No");
 		Engine.Frame();
 		Engine.Frame();
 		Assert.DoesNotContain("Are you sure to Quit?", Engine.Texts);
+		Assert.False(dimmer.gameObject.active);
 		Assert.False(Engine.Quitted);
 		Press("Quit");
 		Engine.Click("Yes");
