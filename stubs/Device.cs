@@ -128,6 +128,8 @@ namespace UnityEngine
 		internal static void Reset() {
 			loadedLevel = 0;
 			loadedLevelName = "";
+			if (Directory.Exists(persistentDataPath))
+				Directory.Delete(persistentDataPath, true);
 			persistentDataPath = Directory.CreateTempSubdirectory("game-data-").FullName;
 		}
 

@@ -24,9 +24,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static Touch[] next = new Touch[0];
-		internal static Vector2 mouseAt;
-		internal static bool mouseHeld;
-		static bool mouseWasHeld;
 		static Touch[] touches = new Touch[0];
 		static bool down, held, up;
 
@@ -64,19 +61,14 @@ namespace UnityEngine
 				up = phase == TouchPhase.Ended;
 				return;
 			}
-			mousePosition = mouseAt;
-			down = mouseHeld && !mouseWasHeld;
-			held = mouseHeld;
-			up = !mouseHeld && mouseWasHeld;
-			mouseWasHeld = mouseHeld;
+			down = held = up = false;
 		}
 
 		internal static void Reset() {
 			next = new Touch[0];
 			touches = next;
-			mouseAt = new Vector2(0, 0);
 			mousePosition = Vector3.zero;
-			mouseHeld = mouseWasHeld = down = held = up = false;
+			down = held = up = false;
 			acceleration = Vector3.zero;
 		}
 	}

@@ -89,7 +89,6 @@ namespace UnityEngine
 				Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -180,11 +179,6 @@ namespace UnityEngine
 		public override string name {
 			get { return gameObject.name; }
 			set { gameObject.name = value; }
-		}
-
-		public string tag {
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
 		}
 
 		public bool active {

@@ -30,9 +30,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public Vector3 point;
 		public float distance;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -51,9 +49,7 @@ namespace UnityEngine
 						continue;
 					found = true;
 					hit.transform = go.transform;
-					hit.collider = box;
 					hit.distance = t;
-					hit.point = ray.origin + ray.direction * t;
 				}
 			}
 			return found;
