@@ -13,7 +13,7 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	float calledAt;
 	float startedAt;
-	bool started;
+	bool begun;
 	Vector3 from, to;
 
 	public static Hashtable Hash(params object[] args) {
@@ -57,7 +57,7 @@ public class iTween : MonoBehaviour
 	}
 
 	void Begin() {
-		started = true;
+		begun = true;
 		startedAt = Time.time;
 		if (kind == Kind.MoveTo) {
 			from = transform.position;
@@ -83,7 +83,7 @@ public class iTween : MonoBehaviour
 	}
 
 	void Update() {
-		if (!started) {
+		if (!begun) {
 			if (Time.time < calledAt + Number("delay"))
 				return;
 			Begin();
