@@ -150,8 +150,9 @@ public class AngleControl : MonoBehaviour
 		        } 
 				 
 				
-	         // Reached only on frames without a move; either kind of release ends the drag.
-	         if( Input.GetMouseButtonUp(0) || Input.GetTouch(0).phase == TouchPhase.Ended)
+	         // Reached only on frames without a move; either kind of release, or a touch that is
+	         // gone, ends the drag.
+	         if( Input.GetMouseButtonUp(0) || Input.touchCount == 0 || Input.GetTouch(0).phase == TouchPhase.Ended)
 	        {
 	            isBegan = false;
 				

@@ -509,7 +509,7 @@ public class BasketBall2DPlayer : MonoBehaviour {
 			if(bounce_value > 9){
 				bounce_value = 9;
 			}else{
-				if(manager.SoundFxOn()){
+				if(manager && manager.SoundFxOn()){
 		    		audio.PlayOneShot(buttonPressed);
 		    	}
 			}
@@ -519,7 +519,7 @@ public class BasketBall2DPlayer : MonoBehaviour {
 			if(bounce_value < -9){
 				bounce_value = -9;
 			}else{
-				if(manager.SoundFxOn()){
+				if(manager && manager.SoundFxOn()){
 		    		audio.PlayOneShot(buttonPressed);
 		    	}
 			}

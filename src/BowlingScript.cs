@@ -506,6 +506,10 @@ public class BowlingScript : MonoBehaviour {
 				needNewFrame = false;
 			}
 		}
+		// The game's last ball waits for no other, so the table shows it.
+		if (isEndGame) {
+			isFirstBall = false;
+		}
 	}
 	
 	public void CanCreateNewBall() {
@@ -531,7 +535,7 @@ public class BowlingScript : MonoBehaviour {
 				GUI.skin = guiSkin_small;
 			}
 			
-			GUI.Window(2, endGameMenuRect, doEndGameMenu, "", GUI.skin.GetStyle("BrownWindow"));
+			endGameMenuRect = GUI.Window(2, endGameMenuRect, doEndGameMenu, "", GUI.skin.GetStyle("BrownWindow"));
 		}
 
 		if (showOption) {
@@ -546,7 +550,7 @@ public class BowlingScript : MonoBehaviour {
 			// Setting timeScale to 0 pauses physics while options are open. Only the Instructions
 			// and Back buttons set it back to 1.
 			Time.timeScale = 0.0f;
-			GUI.Window(4, optionMenuRect, doOptionMenu, "", GUI.skin.GetStyle("BrownWindow"));
+			optionMenuRect = GUI.Window(4, optionMenuRect, doOptionMenu, "", GUI.skin.GetStyle("BrownWindow"));
 		}
 		
 		// This is a fallback so that a new ball is requested once the ball has gone, the main view
@@ -700,16 +704,21 @@ public class BowlingScript : MonoBehaviour {
 			else if (i==10) {
 				// frame 11
 				if (Scores[i].isStrike) {
-					// Bonus balls are written into extra cells of the tenth frame: index 10 goes
-					// into the second cell and index 11 into the third.
-					key = "cell_" + 10 + "_2";
+					// Bonus balls are written into extra cells of the tenth frame: after a strike,
+					// index 10's two balls go into the second and third cells and index 11 into
+					// the third; after a spare, the one bonus ball goes into the third.
+					key = "cell_" + 10 + (Scores[9].isSpare ? "_3" : "_2");
 					scoreTable.SetCellValue(key, "X");
 				} else if (Scores[i].isSpare) {
-					key = "cell_" + 10 + "_2";
+					key = "cell_" + 10 + "_3";
 					scoreTable.SetCellValue(key, "/");
 				} else {
-					key = "cell_" + 10 + "_2";
+					key = "cell_" + 10 + (Scores[9].isSpare ? "_3" : "_2");
 					scoreTable.SetCellValue(key, "" + Scores[i].firstBall);
+					if (Scores[i].scores != -1) {
+						key = "cell_" + 10 + "_3";
+						scoreTable.SetCellValue(key, "" + Scores[i].secondBall);
+					}
 				}
 			}
 			else if (i==11) {
@@ -746,8 +755,8 @@ public class BowlingScript : MonoBehaviour {
 			}
 			
 			// Frames still at -1 are left out of the total. FillScoreTable adds them without this
-			// check.
-			if (Scores[i].scores != -1) {
+			// check. Indexes 10 and 11 hold bonus balls that the tenth frame already counts.
+			if (Scores[i].scores != -1 && i < 10) {
 				totalScore = totalScore + Scores[i].scores;
 			}
 		}

@@ -71,7 +71,7 @@ public class InfoScreenScript : ObjWithButtons {
 		GUILayout.Space(s_scale * 10);
 		GUILayout.BeginHorizontal();
 		if ( GUILayout.Button("Yes", GUI.skin.FindStyle("GlossyButtonBrown")) ) {
-			manager.ResetData();
+			if ( manager ) manager.ResetData();
 			resetDataPressed = false;
 		}
 		GUILayout.Space(s_scale * 40);
@@ -91,7 +91,7 @@ public class InfoScreenScript : ObjWithButtons {
 			if ( s_scale == 1.0f ) GUI.skin = guiSkin_big;
 			else GUI.skin = guiSkin_small;
 			// Stays on screen while resetDataPressed is true; both Yes and No clear it.
-			GUI.Window(2, confirmResetDataRect, doConfirmResetData, string.Empty, GUI.skin.GetStyle("BrownWindow") );
+			confirmResetDataRect = GUI.Window(2, confirmResetDataRect, doConfirmResetData, string.Empty, GUI.skin.GetStyle("BrownWindow") );
 		}
 	}
 	

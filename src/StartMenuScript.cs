@@ -21,11 +21,10 @@ public class StartMenuScript : MonoBehaviour {
 	}
 	int levelCount;
 	void OnGUI () {
-		// Sets the font on the skin that is active at that point, which is then replaced on the
-		// next line. Only thisGUISkin is used for drawing.
+		// The font, when set, goes to thisGUISkin, which draws the menu.
+		GUI.skin=thisGUISkin;
 		if(f)
 			GUI.skin.font=f;	
-		GUI.skin=thisGUISkin;
 		if(showMenu){
 		
 			// Buttons stack vertically inside a 100 by 750 area by default, and any that overflow

@@ -21,7 +21,7 @@ public class TestGUIScreen : MonoBehaviour {
 	/// </summary>
 	void OnGUI () {
 		GUI.skin = thisGuiSkin;
-		GUI.Window(2,endGameMenuRect,doEndGameMenu,string.Empty,GUI.skin.GetStyle("BrownWindow"));
+		endGameMenuRect=GUI.Window(2,endGameMenuRect,doEndGameMenu,string.Empty,GUI.skin.GetStyle("BrownWindow"));
 	} 
 	
 	void doEndGameMenu(int windowID)

@@ -42,6 +42,8 @@ public class ThrowObject : MonoBehaviour {
 	int frameCnt=0;
 	
 	bool hasThrow=false;
+	// The last copy thrown, which the camera follows.
+	Transform newObj;
 	// Use this for initialization
 	
 	
@@ -65,15 +67,15 @@ public class ThrowObject : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if(hasThrow && allowCamFollow)
+		// Both follow the last copy thrown while it is there.
+		if(hasThrow && allowCamFollow && newObj)
 		{
-			// Follows this spawner's own position, not the thrown ball's.
-			mainCamera.transform.position = Vector3.Lerp( mainCamera.transform.position, transform.position-Vector3.forward, Time.deltaTime * smooth);	
+			mainCamera.transform.position = Vector3.Lerp( mainCamera.transform.position, newObj.position-Vector3.forward, Time.deltaTime * smooth);	
 			
 		}
-		if(hasThrow && mainCamera.active && allowCamFollow)
+		if(hasThrow && mainCamera.active && allowCamFollow && newObj)
 		{
-			if(activeObject.transform.position.z<startDestCameraAtZ)
+			if(newObj.position.z<startDestCameraAtZ)
 			{
 				// Switches to destCamera once the ball passes startDestCameraAtZ, and does this
 				// only once because mainCamera then stays inactive.
@@ -133,10 +135,11 @@ public class ThrowObject : MonoBehaviour {
 			Vector3 force_v3= new Vector3(x*adjConst,(vertForce+y)*adjConst,-(force+z)*adjConst);
 			vectorForce=force_v3;
 			// Clones the template at its starting position; the template itself is never thrown.
-			Transform newObj=(Transform)Instantiate(activeObject, origLocation, Quaternion.identity);
+			newObj=(Transform)Instantiate(activeObject, origLocation, Quaternion.identity);
 			newObj.rigidbody.isKinematic=false;
 			newObj.rigidbody.AddForce(force_v3);
 			newObj.audio.Play();
+			hasThrow=true;
 			
 			lastTime=Time.time;			
 		}

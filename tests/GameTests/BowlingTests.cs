@@ -253,6 +253,8 @@ public class BowlingTests
 		Roll(1, 2, 3, 4, 5);
 		AssertEnded();
 		Assert.Equal("15", Host.Text("total_10"));
+		Assert.Equal("/", Host.Text("cell_10_2"));
+		Assert.Equal("5", Host.Text("cell_10_3"));
 	}
 
 	[Fact]

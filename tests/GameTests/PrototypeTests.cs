@@ -56,6 +56,11 @@ public class PrototypeTests
 		dynamic thrower = Thrower<ThrowWithAngle>();
 		AngleControl ac = Control();
 		thrower.angleControl = ac.transform;
+		thrower.allowCamFollow = true;
+		thrower.startDestCameraAtZ = -1f;
+		thrower.mainCamera = Camera.main;
+		thrower.destCamera = Host.MakeCamera("DestCamera", new Vector3(0, 0, 10), false);
+		thrower.destCamera.active = false;
 		Host.Run(2.1f);
 		Rigidbody ball = GameObject.Find("Ball(Clone)").rigidbody;
 		// 25 pixels down turn the control 2 degrees up from its start of 20.
@@ -66,6 +71,8 @@ public class PrototypeTests
 		Assert.False(ball.isKinematic);
 		Assert.True(ball.audio.isPlaying);
 		Assert.Equal(Mathf.Sin(22 * Mathf.Deg2Rad), ball.velocity.y / -ball.velocity.z, 3);
+		Host.Run(0.2f);
+		Assert.True(thrower.destCamera.active);
 		// The thrown ball times out; the next one waits createBallInterval after the throw.
 		Host.Run(1.5f);
 		Assert.False(GameObject.Find("Ball(Clone)"));
@@ -83,12 +90,26 @@ public class PrototypeTests
 		Assert.Equal("90", ac.displayAngle.guiText.text);
 		Swipe(Host.Spot("AngleControl"), new Vector2(0, 50), 25);
 		Assert.Equal("0", ac.displayAngle.guiText.text);
+		// A touch that goes with no Ended phase ends the drag, so the next touch only begins one.
+		Vector2 at = Host.Spot("AngleControl");
+		Engine.Touch(at, TouchPhase.Began);
+		Engine.Frame();
+		Engine.Frame();
+		Engine.Touch(new Vector2(at.x, at.y - 50), TouchPhase.Moved);
+		Engine.Frame();
+		Assert.Equal("0", ac.displayAngle.guiText.text);
 	}
 
 	[Fact]
 	public void CopiesThrownEveryInterval() {
 		Engine.Reset();
-		new GameObject("Thrower").AddComponent<ThrowObject>().activeObject = Ball();
+		ThrowObject thrower = new GameObject("Thrower").AddComponent<ThrowObject>();
+		thrower.activeObject = Ball();
+		thrower.allowCamFollow = true;
+		thrower.startDestCameraAtZ = -0.01f;
+		thrower.mainCamera = Host.MakeCamera("Main Camera", new Vector3(0, 0, -10), true);
+		thrower.destCamera = Host.MakeCamera("DestCamera", new Vector3(0, 0, 10), false);
+		thrower.destCamera.active = false;
 		Host.Run(2.9f);
 		Assert.False(GameObject.Find("Ball(Clone)"));
 		Host.Run(0.2f);
@@ -96,6 +117,10 @@ public class PrototypeTests
 		Assert.False(copy.isKinematic);
 		Assert.True(copy.velocity.z < 0);
 		Assert.True(copy.audio.isPlaying);
+		// The camera follows the falling copy, and gives way to destCamera once it passes the mark.
+		Host.Run(0.5f);
+		Assert.True(thrower.mainCamera.transform.position.y < 0);
+		Assert.True(thrower.destCamera.active);
 		// That copy times out after a second; the next comes three seconds after it.
 		Host.Run(3);
 		Assert.True(GameObject.Find("Ball(Clone)") != copy.gameObject);
