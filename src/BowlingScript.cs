@@ -485,15 +485,12 @@ public class BowlingScript : MonoBehaviour {
 					Scores[frameNumber-1].scores = 10 + Scores[frameNumber].scores;
 				}
 				// A non-spare second ball with frameNumber 10 is the second bonus ball after a
-				// tenth-frame strike. A miss in frame index 9 ends the game with no bonus. In that
-				// case isFirstBall is set to false so that the table still shows this frame's
-				// second ball.
+				// tenth-frame strike. A miss in frame index 9 ends the game with no bonus.
 				if (frameNumber == 10 && Scores[frameNumber-1].isStrike) {
 					isEndGame = true;
 				}
 				else if (frameNumber == 9) {
 					isEndGame = true;
-					isFirstBall = false;
 				}
 				else {
 					frameNumber++;
@@ -506,7 +503,8 @@ public class BowlingScript : MonoBehaviour {
 				needNewFrame = false;
 			}
 		}
-		// The game's last ball waits for no other, so the table shows it.
+		// The game's last ball waits for no other, so isFirstBall is set to false and the table
+		// still shows it.
 		if (isEndGame) {
 			isFirstBall = false;
 		}

@@ -40,6 +40,13 @@ public class PrototypeTests
 		return t;
 	}
 
+	// A destination camera, off until a throw switches to it.
+	static Camera DestCamera() {
+		Camera dest = Host.MakeCamera("DestCamera", new Vector3(0, 0, 10), false);
+		dest.active = false;
+		return dest;
+	}
+
 	static AngleControl Control() {
 		GameObject control = Host.Button("AngleControl", new Vector3(3, 0, 0));
 		AngleControl ac = control.AddComponent<AngleControl>();
@@ -59,8 +66,7 @@ public class PrototypeTests
 		thrower.allowCamFollow = true;
 		thrower.startDestCameraAtZ = -1f;
 		thrower.mainCamera = Camera.main;
-		thrower.destCamera = Host.MakeCamera("DestCamera", new Vector3(0, 0, 10), false);
-		thrower.destCamera.active = false;
+		thrower.destCamera = DestCamera();
 		Host.Run(2.1f);
 		Rigidbody ball = GameObject.Find("Ball(Clone)").rigidbody;
 		// 25 pixels down turn the control 2 degrees up from its start of 20.
@@ -108,8 +114,7 @@ public class PrototypeTests
 		thrower.allowCamFollow = true;
 		thrower.startDestCameraAtZ = -0.01f;
 		thrower.mainCamera = Host.MakeCamera("Main Camera", new Vector3(0, 0, -10), true);
-		thrower.destCamera = Host.MakeCamera("DestCamera", new Vector3(0, 0, 10), false);
-		thrower.destCamera.active = false;
+		thrower.destCamera = DestCamera();
 		Host.Run(2.9f);
 		Assert.False(GameObject.Find("Ball(Clone)"));
 		Host.Run(0.2f);
@@ -134,8 +139,7 @@ public class PrototypeTests
 		thrower.allowCamFollow = true;
 		thrower.startDestCameraAtZ = -1f;
 		thrower.mainCamera = Camera.main;
-		Camera dest = Host.MakeCamera("DestCamera", new Vector3(0, 0, 10), false);
-		dest.gameObject.active = false;
+		Camera dest = DestCamera();
 		thrower.destCamera = dest;
 		Host.Run(2.1f);
 		Rigidbody ball = GameObject.Find("Ball(Clone)").rigidbody;
