@@ -73,7 +73,7 @@ public class ThrowObject : MonoBehaviour {
 			mainCamera.transform.position = Vector3.Lerp( mainCamera.transform.position, newObj.position-Vector3.forward, Time.deltaTime * smooth);	
 			
 		}
-		if(hasThrow && mainCamera.active && allowCamFollow && newObj)
+		if(hasThrow && allowCamFollow && mainCamera.active && newObj)
 		{
 			if(newObj.position.z<startDestCameraAtZ)
 			{

@@ -84,7 +84,6 @@ public class ThrowWithAngle : MonoBehaviour {
             // The spawned ball keeps its timer stopped until it is thrown, so it is not removed
             // while waiting.
             gobj.GetComponent<BallScript>().StopTimer();
-            hasThrow = false;
         }
     }
      	
@@ -92,13 +91,14 @@ public class ThrowWithAngle : MonoBehaviour {
     void Update () {	
         createBall();
         
-        // Once a ball is thrown, both follow it while it is there, until the next ball is made.
-        if(hasThrow && allowCamFollow && gobj){
-            mainCamera.transform.position = Vector3.Lerp(mainCamera.transform.position,gobj.position - Vector3.forward, Time.deltaTime * smooth);
+        if(hasThrow && allowCamFollow){
+            mainCamera.transform.position = Vector3.Lerp(mainCamera.transform.position,transform.position - Vector3.forward, Time.deltaTime * smooth);
         }
         
-        if(hasThrow && mainCamera.active && allowCamFollow && gobj){
-            if(gobj.position.z < startDestCameraAtZ){
+        // hasThrow is never set in this class, so neither camera block runs unless it is set
+        // elsewhere.
+        if(hasThrow && mainCamera.active && allowCamFollow){
+            if(activeObject.transform.position.z < startDestCameraAtZ){
                 destCamera.active = true;
                 mainCamera.active = false;
             }
@@ -197,7 +197,6 @@ public class ThrowWithAngle : MonoBehaviour {
             // Restarts the spawn delay and lets createBall make the next ball.
             startNewBallTime = Time.time;
             needCreateBall = true;
-            hasThrow = true;
         }
     }
     

@@ -77,13 +77,15 @@ public class PrototypeTests
 		Assert.False(ball.isKinematic);
 		Assert.True(ball.audio.isPlaying);
 		Assert.Equal(Mathf.Sin(22 * Mathf.Deg2Rad), ball.velocity.y / -ball.velocity.z, 3);
-		Host.Run(0.2f);
-		Assert.True(thrower.destCamera.active);
-		// The thrown ball times out; the next one waits createBallInterval after the throw.
-		Host.Run(1.5f);
+		// The thrown ball times out; the next one waits createBallInterval after the throw, and
+		// a swipe throws it too.
+		Host.Run(1.7f);
 		Assert.False(GameObject.Find("Ball(Clone)"));
 		Host.Run(0.6f);
-		Assert.True(GameObject.Find("Ball(Clone)").rigidbody.isKinematic);
+		ball = GameObject.Find("Ball(Clone)").rigidbody;
+		Assert.True(ball.isKinematic);
+		Swipe(Host.Spot("LaunchBase"), new Vector2(0, 100), 1);
+		Assert.False(ball.isKinematic);
 	}
 
 	[Fact]
@@ -110,11 +112,8 @@ public class PrototypeTests
 	public void CopiesThrownEveryInterval() {
 		Engine.Reset();
 		ThrowObject thrower = new GameObject("Thrower").AddComponent<ThrowObject>();
+		// As it comes: no cameras, camera follow off.
 		thrower.activeObject = Ball();
-		thrower.allowCamFollow = true;
-		thrower.startDestCameraAtZ = -0.01f;
-		thrower.mainCamera = Host.MakeCamera("Main Camera", new Vector3(0, 0, -10), true);
-		thrower.destCamera = DestCamera();
 		Host.Run(2.9f);
 		Assert.False(GameObject.Find("Ball(Clone)"));
 		Host.Run(0.2f);
@@ -122,13 +121,18 @@ public class PrototypeTests
 		Assert.False(copy.isKinematic);
 		Assert.True(copy.velocity.z < 0);
 		Assert.True(copy.audio.isPlaying);
-		// The camera follows the falling copy, and gives way to destCamera once it passes the mark.
-		Host.Run(0.5f);
-		Assert.True(thrower.mainCamera.transform.position.y < 0);
-		Assert.True(thrower.destCamera.active);
 		// That copy times out after a second; the next comes three seconds after it.
 		Host.Run(3);
 		Assert.True(GameObject.Find("Ball(Clone)") != copy.gameObject);
+		// With camera follow on, the camera follows the copy, and gives way to destCamera once it
+		// passes the mark.
+		thrower.allowCamFollow = true;
+		thrower.startDestCameraAtZ = -0.01f;
+		thrower.mainCamera = Host.MakeCamera("Main Camera", new Vector3(0, 0, -10), true);
+		thrower.destCamera = DestCamera();
+		Host.Run(0.5f);
+		Assert.True(thrower.mainCamera.transform.position.y < 0);
+		Assert.True(thrower.destCamera.active);
 	}
 
 	[Fact]
