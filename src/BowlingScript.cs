@@ -310,7 +310,7 @@ public class BowlingScript : MonoBehaviour {
 		lastTime = Time.time;
 		// This is the tangent of the horizontal tolerance angle, worked out once. It is used to
 		// classify drags as nudges.
-		yxAngleRatio = Mathf.Tan(0.01745329f*noActionHorizontalAngle);
+		yxAngleRatio = Mathf.Tan(Mathf.Deg2Rad*noActionHorizontalAngle);
 		cell_width = table_width/5;
 		cell_height = table_height/6;
 		margin_x = 5;
@@ -955,11 +955,11 @@ public class BowlingScript : MonoBehaviour {
 			if (newAngle > maxThrowAngle) {
 				newAngle = maxThrowAngle;
 			}
-			// Unity measures degrees, so 0.01745329 converts them to radians (pi/180). The x part
-			// comes from the clamped swipe angle and steers left or right. The y and z parts come
-			// only from vertAngle, so with vertAngle 10 the ball goes down the lane along -z with
-			// a small lift set by ySign.
-			vectorForce 		= new Vector3(Mathf.Cos(0.01745329f*newAngle), ySign*Mathf.Sin(0.01745329f*vertAngle), -Mathf.Cos(0.01745329f*vertAngle));
+			// The angles are in degrees, so Deg2Rad converts them to radians. The x part comes
+			// from the clamped swipe angle and steers left or right. The y and z parts come only
+			// from vertAngle, so with vertAngle 10 the ball goes down the lane along -z with a
+			// small lift set by ySign.
+			vectorForce 		= new Vector3(Mathf.Cos(Mathf.Deg2Rad*newAngle), ySign*Mathf.Sin(Mathf.Deg2Rad*vertAngle), -Mathf.Cos(Mathf.Deg2Rad*vertAngle));
 			thowBall();
 		}
 	}

@@ -103,9 +103,8 @@ public class ThrowObject : MonoBehaviour {
 				// A purely vertical swipe divides by zero here, giving ±Infinity, and Atan then
 				// returns ±90 degrees.
 				tan=(lastPoint.y-firstPoint.y)/Mathf.Abs((lastPoint.x-firstPoint.x));
-				// 57.29578 converts radians to degrees. Swipes to the left are mirrored, so 30
-				// degrees becomes 150.
-				angle= Mathf.Atan(tan)*57.29578f;
+				// Swipes to the left are mirrored, so 30 degrees becomes 150.
+				angle= Mathf.Atan(tan)*Mathf.Rad2Deg;
 				if(lastPoint.x<firstPoint.x)angle=90+(90-angle);
 
 				distance=Vector2.Distance(firstPoint,lastPoint);
