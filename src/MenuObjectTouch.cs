@@ -30,7 +30,7 @@ public class MenuObjectTouch : MonoBehaviour {
                  || Input.GetMouseButtonDown(0)) {
                 
 
-                if (Hit((Vector2)Input.mousePosition)) {
+                if (Hit(Input.mousePosition)) {
                     Vector3 scale = gameObject.transform.localScale;
                     // Example: with scaleFactor 1.2, a scale of 1 grows to 1.2 over 0.5 s; only x
                     // and y change.

@@ -27,7 +27,7 @@ public class MusicOptScript : MonoBehaviour {
                  Input.GetTouch(0).phase == TouchPhase.Began 
                  || Input.GetMouseButtonDown(0)) {
                 
-                if (Hit((Vector2)Input.mousePosition)) {
+                if (Hit(Input.mousePosition)) {
                     Vector3 scale = gameObject.transform.localScale;
                     iTween.ScaleTo(gameObject,iTween.Hash(
                         "x", scale.x * scaleFactor, 
