@@ -1,4 +1,4 @@
-// Basketball: the level select, the play scene and the result screen (jobs 4, 5 and 6).
+// Basketball: the level select, the play scene and the result screen.
 using UnityEngine;
 using Xunit;
 

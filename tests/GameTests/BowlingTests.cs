@@ -1,5 +1,5 @@
-// Job 7: the bowling game, scene "Bowling". Swipes on the ball throw it, pins knocked as the physics
-// engine would are counted by the set, and each ball is scored into the table.
+// The bowling game, scene "Bowling". Swipes on the ball throw it, pins knocked as the physics engine
+// would are counted by the set, and each ball is scored into the table.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
-// Jobs 8 to 11: throwing prototypes, camera and ground control, scene props and effects, and the
-// development menus.
+// Throwing prototypes, camera and ground control, scene props and effects, and the development
+// menus.
 using System.Linq;
 using UnityEngine;
 using Xunit;
