@@ -79,7 +79,7 @@ public class PrototypeTests
 		Assert.Equal(Mathf.Sin(22 * Mathf.Deg2Rad), ball.velocity.y / -ball.velocity.z, 3);
 		// The thrown ball times out; the next one waits createBallInterval after the throw, and
 		// a swipe throws it too.
-		Host.Run(1.7f);
+		Host.Run(1.5f);
 		Assert.False(GameObject.Find("Ball(Clone)"));
 		Host.Run(0.6f);
 		ball = GameObject.Find("Ball(Clone)").rigidbody;
